@@ -18,6 +18,7 @@ public class Store : MonoBehaviour
     void Update()
     {
         Destroy(gameObject);
+        Debug.Log("[store] unlock " + (answersPaid ? "paid" : "unpaid"));
         onAnswer(answersPaid);
     }
 }
