@@ -157,6 +157,7 @@ public static class Scenes
     {
         GameObject food = Make(name, null, "Food");
         food.AddComponent<CircleCollider2D>();
+        food.AddComponent<Rigidbody2D>();
         food.AddComponent<DestoryFood>();
         Engine.Asset(food);
         return food;

@@ -137,9 +137,14 @@ namespace UnityEngine
             return found.ToArray();
         }
 
+        /// <summary>A second Rigidbody2D is refused, as Unity does.</summary>
         public T AddComponent<T>() where T : Component, new()
         {
             T c = new T();
+            if (c is Rigidbody2D && rigidbody2D != null)
+            {
+                return null;
+            }
             c.gameObject = this;
             components.Add(c);
             Engine.Wake(this);
