@@ -26,6 +26,7 @@ public class UIEventListener : MonoBehaviour
 public abstract class UITweener : MonoBehaviour
 {
     public float duration = 1f;
+    public Vector3 from, to;
     float factor;
 
     public void PlayForward()
@@ -36,16 +37,16 @@ public abstract class UITweener : MonoBehaviour
     void Update()
     {
         factor = Mathf.Clamp(factor + Time.deltaTime / duration, 0f, 1f);
-        Sample(factor);
+        Sample(Vector3.Lerp(from, to, factor));
         if (factor >= 1f)
         {
             enabled = false;
         }
     }
 
-    protected abstract void Sample(float factor);
+    protected abstract void Sample(Vector3 value);
 
-    protected static T Begin<T>(GameObject go, float duration) where T : UITweener, new()
+    protected static T Begin<T>(GameObject go, float duration, Vector3 from, Vector3 to) where T : UITweener, new()
     {
         T tween = go.GetComponent<T>();
         if (tween == null)
@@ -53,6 +54,8 @@ public abstract class UITweener : MonoBehaviour
             tween = go.AddComponent<T>();
         }
         tween.duration = duration;
+        tween.from = from;
+        tween.to = to;
         tween.factor = 0f;
         tween.enabled = true;
         return tween;
@@ -61,54 +64,39 @@ public abstract class UITweener : MonoBehaviour
 
 public class TweenPosition : UITweener
 {
-    public Vector3 from, to;
-
-    protected override void Sample(float factor)
+    protected override void Sample(Vector3 value)
     {
-        transform.localPosition = Vector3.Lerp(from, to, factor);
+        transform.localPosition = value;
     }
 
     public static TweenPosition Begin(GameObject go, float duration, Vector3 pos)
     {
-        TweenPosition tween = Begin<TweenPosition>(go, duration);
-        tween.from = go.transform.localPosition;
-        tween.to = pos;
-        return tween;
+        return Begin<TweenPosition>(go, duration, go.transform.localPosition, pos);
     }
 }
 
 public class TweenRotation : UITweener
 {
-    public Vector3 from, to;
-
-    protected override void Sample(float factor)
+    protected override void Sample(Vector3 value)
     {
-        transform.localRotation = Quaternion.Euler(Vector3.Lerp(from, to, factor));
+        transform.localRotation = Quaternion.Euler(value);
     }
 
     public static TweenRotation Begin(GameObject go, float duration, Quaternion rot)
     {
-        TweenRotation tween = Begin<TweenRotation>(go, duration);
-        tween.from = go.transform.localRotation.eulerAngles;
-        tween.to = rot.eulerAngles;
-        return tween;
+        return Begin<TweenRotation>(go, duration, go.transform.localRotation.eulerAngles, rot.eulerAngles);
     }
 }
 
 public class TweenScale : UITweener
 {
-    public Vector3 from, to;
-
-    protected override void Sample(float factor)
+    protected override void Sample(Vector3 value)
     {
-        transform.localScale = Vector3.Lerp(from, to, factor);
+        transform.localScale = value;
     }
 
     public static TweenScale Begin(GameObject go, float duration, Vector3 scale)
     {
-        TweenScale tween = Begin<TweenScale>(go, duration);
-        tween.from = go.transform.localScale;
-        tween.to = scale;
-        return tween;
+        return Begin<TweenScale>(go, duration, go.transform.localScale, scale);
     }
 }
