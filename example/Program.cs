@@ -103,26 +103,25 @@ public static class Scenes
         }
 
         FoodStation station = With<FoodStation>("FoodStation");
-        station._stationType = FoodStation.StationType.FruitStation;
+        station._stationType = FoodStation.StationType.MealStation;
         station.foodMaxNum = 3;
         station.leftButton = Make("LeftButton", station.gameObject);
         station.rightButton = Make("RightButton", station.gameObject);
-        station.leftButtonAudio = "button_apple";
-        station.rightButtonAudio = "button_banana";
+        station.leftButtonAudio = "button_rice";
+        station.rightButtonAudio = "button_soup";
         foreach (GameObject button in new[] { station.leftButton, station.rightButton })
         {
             button.AddComponent<CircleCollider2D>();
             button.AddComponent<Animator>();
         }
-        station.Food_1 = Food("Apple");
-        station.Food_2 = Food("Banana");
+        station.Food_1 = Food("Rice");
+        station.Food_2 = Food("Soup");
         station.foodSpawn_1 = Make("FoodSpawn1", station.gameObject).transform;
         station.foodSpawn_2 = Make("FoodSpawn2", station.gameObject).transform;
         station.foodTransform_1 = Make("FoodPoint1").transform;
         station.foodTransform_2 = Make("FoodPoint2").transform;
-        station._mealExit = new BodyRotation[0];
-        station._candyExit = new[] { With<BodyMove>("ExitScreen", station.gameObject) };
-        station._candyExit[0].targetPosition = new Vector3(0f, 1f, 0f);
+        station._mealExit = new[] { With<BodyRotation>("ExitScreen", station.gameObject) };
+        station._candyExit = new BodyMove[0];
         station.exitCollider = new[] { Solid("ExitCollider", station.gameObject) };
 
         MonsterBoxManage box = With<Animator>("MonsterBox").gameObject.AddComponent<MonsterBoxManage>();

@@ -187,7 +187,7 @@ public class GameTests
         Assert.True(exit.activeSelf);
         Assert.False(Engine.Click(station.leftButton));
         Engine.Run(1f);
-        Assert.Equal(new Vector3(0f, 1f, 0f), station._candyExit[0].transform.localPosition);
+        Assert.Equal(90f, station._mealExit[0].transform.localRotation.eulerAngles.z);
 
         Assert.True(Engine.Click(station.leftButton));
         station.LeftButtonOnClick();
@@ -200,7 +200,7 @@ public class GameTests
         Pull(2f);
         station.RightButtonOnPress();
         Assert.Equal(0f, Find<DragPullRing>("PullRing").pull);
-        Assert.Equal("play button_banana", Sounds().Last());
+        Assert.Equal("play button_soup", Sounds().Last());
         Engine.Run(4.1f);
         station.RightButtonOffPress();
         Engine.Run(1.5f);
@@ -210,7 +210,7 @@ public class GameTests
         Assert.False(exit.activeSelf);
         Assert.False(Engine.Click(station.rightButton));
         Engine.Run(3.9f);
-        Assert.Equal(new Vector3(0f, 0f, 0f), station._candyExit[0].transform.localPosition);
+        Assert.Equal(0f, station._mealExit[0].transform.localRotation.eulerAngles.z);
         Assert.All(GameObject.FindGameObjectsWithTag("Food"), f => Assert.NotNull(f.rigidbody2D));
         Engine.Run(0.2f);
         Assert.All(GameObject.FindGameObjectsWithTag("Food"), f => Assert.Null(f.rigidbody2D));
