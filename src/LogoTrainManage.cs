@@ -51,6 +51,9 @@ public class LogoTrainManage : MonoBehaviour
 
     public TweenPosition logoTween;
 
+    /***Title已要求載入***/
+    bool isLoadingTitle;
+
     void Start()
     {
         ///Use center of mass to change the axis of rotation
@@ -92,9 +95,10 @@ public class LogoTrainManage : MonoBehaviour
     void OnGUI()
     {
         // Any key skips the intro straight to Title and stops the timeline so it does not load a
-        // second time.
-        if (Input.anyKeyDown)
+        // second time; once Title is asked for, further presses are ignored.
+        if (Input.anyKeyDown && !isLoadingTitle)
         {
+            isLoadingTitle = true;
             App.MgrLevel.Load("Title", 0f, LoadType.StreamAsync);
             StopCoroutine("AnimationPlay");
         }
@@ -121,6 +125,8 @@ public class LogoTrainManage : MonoBehaviour
         {
             // Speed is negated, so a positive speed drives the train toward negative x.
             Wheels[i].rigidbody2D.velocity = new Vector2(-speed, Wheels[i].rigidbody2D.velocity.y);
+            // Let the wheels roll again once the train moves on after a stop.
+            Wheels[i].rigidbody2D.fixedAngle = false;
         }
     }
 
@@ -159,6 +165,7 @@ public class LogoTrainManage : MonoBehaviour
         logoTween.PlayForward();
         App.MgrAudio.Play("fenrivex_brand", false, 1f, 1f);
         yield return new WaitForSeconds(3f);
+        isLoadingTitle = true;
         App.MgrLevel.Load("Title", 0f, LoadType.StreamAsync);
     }
 

@@ -49,7 +49,11 @@ public class GameTests
         LogoTrainManage logo = Scenes.Logo();
         Engine.Run(1f);
         Engine.Trigger(logo.trainBodyHead, logo.stopTrigger, "Enter");
-        Engine.Run(8.1f);
+        Engine.Run(2f);
+        Assert.True(logo.Wheels[0].rigidbody2D.fixedAngle);
+        Engine.Run(2f);
+        Assert.False(logo.Wheels[0].rigidbody2D.fixedAngle);
+        Engine.Run(4.1f);
         Assert.Equal("", Application.loadedLevelName);
         Engine.Run(0.2f);
         Assert.Equal("Title", Application.loadedLevelName);
@@ -62,8 +66,11 @@ public class GameTests
         Scenes.Logo();
         Engine.Step();
         Input.anyKeyDown = true;
+        Engine.Step();
+        Input.anyKeyDown = true;
         Engine.Run(0.04f);
         Assert.Equal("Title", Application.loadedLevelName);
+        Assert.Single(log.ToString().Split('\n'), l => l.StartsWith("Load Title"));
     }
 
     [Theory]
