@@ -49,7 +49,7 @@ public class MoveManage : MonoBehaviour
                 _trainMove.TrainAddRelativeForce(-Vector2.right * 5000, 1);//延續射進力道5000@20150506
 
                 // The move waits bufferTime so the train is fully aboard before the rail starts.
-                Invoke("MoveStart", bufferTime); ;//外部穿透緩衝
+                Invoke("MoveStart", bufferTime);//外部穿透緩衝
                 TrainCannotControl();
             }
         };
@@ -61,7 +61,7 @@ public class MoveManage : MonoBehaviour
                 m_rightTrigger.SetActive(true);
                 _trainMove.TrainAddRelativeForce(Vector2.right * 5000, 1);//延續射進力道5000@20150506
 
-                Invoke("MoveBack", bufferTime); ;//外部穿透緩衝
+                Invoke("MoveBack", bufferTime);//外部穿透緩衝
                 TrainCannotControl();
             }
         };
