@@ -22,8 +22,6 @@ public class MonsterOnTrain : MonoBehaviour
     /// </summary>
     void IDOrde()
     {
-        parentChild = new SmallMonsterManage[transform.childCount];
-        // This replaces the array allocated on the line above.
         parentChild = transform.GetComponentsInChildren<SmallMonsterManage>();
         if (parentChild.Length != 0)
         {
