@@ -175,7 +175,7 @@ public class FoodStation : MonoBehaviour
         ButtonCannotClick(); //按鈕消失
         FoodExitBarClose(); //食物製造口關閉
         // The 4s delay leaves food its physics while the exit closes, and strips it afterwards.
-        Invoke("DestoyFoodRigidbody", 4f); //刪除剛體元件
+        Invoke("DestroyFoodRigidbody", 4f); //刪除剛體元件
     }
     
     /// <summary>
@@ -199,7 +199,7 @@ public class FoodStation : MonoBehaviour
     /// <summary>
     /// 刪除食物剛體元件
     /// </summary>
-    private void DestoyFoodRigidbody()
+    private void DestroyFoodRigidbody()
     {
         allFood = GameObject.FindGameObjectsWithTag("Food");
         if (allFood != null)
@@ -340,10 +340,10 @@ public class FoodStation : MonoBehaviour
         else  foodNum_1 = 1;
         // GameObject.Find matches by name across the whole scene, so slot names must be unique to
         // this station side.
-        GameObject oldFristFood = GameObject.Find("FristFood_" + foodNum_1);
-        if (oldFristFood != null)
+        GameObject oldFirstFood = GameObject.Find("FristFood_" + foodNum_1);
+        if (oldFirstFood != null)
         {
-            StartCoroutine(oldFristFood.GetComponent<DestoryFood>().DestoryFoods());
+            StartCoroutine(oldFirstFood.GetComponent<DestoryFood>().DestoryFoods());
         }
 
         // Quaternion.EulerAngles takes radians. Random.Range(5,17) on ints gives 5..16, so the

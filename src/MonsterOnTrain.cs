@@ -14,13 +14,13 @@ public class MonsterOnTrain : MonoBehaviour
     /// </summary>
     void Update()
     {
-        IDOrde();
+        IDOrder();
     }
 
     /// <summary>
     /// 小怪物ID編號的排列
     /// </summary>
-    void IDOrde()
+    void IDOrder()
     {
         parentChild = transform.GetComponentsInChildren<SmallMonsterManage>();
         if (parentChild.Length != 0)
