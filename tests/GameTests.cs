@@ -8,7 +8,7 @@ using Control = TrainMove.TrainControl;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// One test a job of shared/JOBS.md, on the scenes as the start builds them, then the rules they rest on.
+/// One test a job of the game, on the scenes as the start builds them, then the rules they rest on.
 public class GameTests
 {
     readonly StringWriter log = new StringWriter();
